@@ -106,6 +106,19 @@ namespace DataImport
             return longest;
         }
 
+        public string GetLongestText()
+        {
+            var longest = "";
+            foreach (var activity in activities)
+            {
+                if (activity.text.Length > longest.Length)
+                {
+                    longest = activity.text;
+                }
+            }
+            return longest;
+        }
+
         public Activity GetShortestActivityByType(ActivityType type)
         {
             var length = 1000;

@@ -39,13 +39,13 @@ namespace DataImport.Tests
             "		}," +
             "		{" +
             "			\"activityType\": 0," +
-            "			\"text\": \"Lick your elbow\"" +
+            "			\"text\": \"Lick your elbow\"," +
             "			\"text2\": \"\"," +
             "			\"followup\": \"\"" +
             "		}," +
             "		{" +
             "			\"activityType\": 2," +
-            "			\"text\": \"Have a nice stretch\"" +
+            "			\"text\": \"Have a nice stretch\"," +
             "			\"text2\": \"\"," +
             "			\"followup\": \"\"" +
             "		}," +
@@ -54,7 +54,7 @@ namespace DataImport.Tests
             "			\"text\": \"What is 42 - 3?\"," +
             "			\"text2\": \"\"," +
             "			\"followup\": \"39\"" +
-            "		}," +
+            "		}" +
             "	]}";
                 
         }
@@ -67,13 +67,15 @@ namespace DataImport.Tests
             ContentFile result = JsonImport.Import<ContentFile>(_jsonData);
             Assert.IsNotNull(result);
             Assert.AreEqual(5, result.activities.Count);
+            Assert.AreEqual(ActivityType.AvB, result.activities[0].activityType);
+            Assert.AreEqual("Jif", result.activities[0].text2);
         }
 
         [TestMethod]
         public void GetLongestText()
         {
             ContentFile result = JsonImport.Import<ContentFile>(_jsonData);
-            Assert.Inconclusive("Longest text value is \r\n\"" + result.GetLongestText() + "\"");
+            Assert.AreEqual("Who is the author of the Game of Thrones series?", result.GetLongestText());
         }
 
         #endregion
@@ -106,6 +108,48 @@ namespace DataImport.Tests
                 Activity nextActivity = result.GetNextActivity();
                 Assert.IsNotNull( nextActivity );
             }
+        }
+
+        [TestMethod]
+        public void GetNextActivity_NeverStartsWithOrRepeatsABreak()
+        {
+            ContentFile content = Content(ActivityType.Break, ActivityType.Break, ActivityType.Trivia);
+            var last = ActivityType.Break;
+            for (int i = 0; i < 12; i++)
+            {
+                var type = content.GetNextActivity().activityType;
+                Assert.IsFalse(last == ActivityType.Break && type == ActivityType.Break, "draw " + i);
+                last = type;
+            }
+        }
+
+        [TestMethod]
+        public void GetsLongestAndShortestActivityOfAType()
+        {
+            ContentFile content = Content(ActivityType.Trivia, ActivityType.Trivia, ActivityType.AvB);
+            Assert.AreSame(content.activities[1], content.GetLongestActivityByType(ActivityType.Trivia));
+            Assert.AreSame(content.activities[0], content.GetShortestActivityByType(ActivityType.Trivia));
+        }
+
+        [TestMethod]
+        public void GetsActivityWithAndWithoutFollowup_OrThrows()
+        {
+            ContentFile result = JsonImport.Import<ContentFile>(_jsonData);
+            Assert.AreEqual("Sorry, you're all wrong!", result.GetActivityWithFollowup().followup);
+            Assert.AreEqual("Lick your elbow", result.GetActivityWithoutFollowup().text);
+
+            ContentFile none = Content();
+            Assert.ThrowsExactly<Exception>(() => none.GetActivityWithFollowup());
+            Assert.ThrowsExactly<Exception>(() => none.GetActivityWithoutFollowup());
+        }
+
+        // Activity i has a text of i + 1 letters and no followup.
+        private static ContentFile Content(params ActivityType[] types)
+        {
+            return new ContentFile
+            {
+                activities = types.Select((type, i) => new Activity { activityType = type, text = new string('x', i + 1) }).ToList()
+            };
         }
     }
 }
