@@ -54,7 +54,7 @@ public class AnimationFunctions : MonoBehaviour {
 
 		switch(_gameData.CurrentActivity.activityType) 
 		{
-		case ActivityType.Strength :
+		case ActivityType.FeatsOfStrength :
 			clip = "FeatsOfStrength";
 			break;
 		case ActivityType.Break :
@@ -63,10 +63,10 @@ public class AnimationFunctions : MonoBehaviour {
 		case ActivityType.BasicMath :
 			clip = "BasicMath";
 			break;
-		case ActivityType.VSBreaking :
+		case ActivityType.AvB :
 			clip = "AvB";
 			break;
-		case ActivityType.Smart :
+		case ActivityType.Trivia :
 			clip = "Trivia";
 			break;
 		}

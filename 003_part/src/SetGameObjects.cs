@@ -88,15 +88,15 @@ public class SetGameObjects : MonoBehaviour
 	{
 		switch(type) 
 		{
-		case ActivityType.VSBreaking :
+		case ActivityType.AvB :
 			return _borders[Angles];
 		case ActivityType.BasicMath:
 			return _borders[Polygon];
 		case ActivityType.Break:
 			return _borders[Liquidish];
-		case ActivityType.Strength:
+		case ActivityType.FeatsOfStrength:
 			return _borders[Rectangle];
-		case ActivityType.Smart:
+		case ActivityType.Trivia:
 			return _borders[Circle];
 		default:
 			return null;
@@ -107,15 +107,15 @@ public class SetGameObjects : MonoBehaviour
 	{
 		switch(type) 
 		{
-		case ActivityType.VSBreaking :
+		case ActivityType.AvB :
 			return _titles[WhichIsBetter];
 		case ActivityType.BasicMath:
 			return _titles[BasicMath];
 		case ActivityType.Break:
 			return _titles[Break];
-		case ActivityType.Strength:
+		case ActivityType.FeatsOfStrength:
 			return _titles[FeatsOfStrenth];
-		case ActivityType.Smart:
+		case ActivityType.Trivia:
 			return _titles[Smart];
 		default:
 			return null;
@@ -125,15 +125,15 @@ public class SetGameObjects : MonoBehaviour
 	private Color GetBackgroundColor(ActivityType type)
 	{
 		switch(type) {
-		case ActivityType.VSBreaking :
+		case ActivityType.AvB :
 			return Green;
 		case ActivityType.BasicMath:
 			return Red;
 		case ActivityType.Break:
 			return Blue;
-		case ActivityType.Strength:
+		case ActivityType.FeatsOfStrength:
 			return Yellow;
-		case ActivityType.Smart:
+		case ActivityType.Trivia:
 			return Red;
 		default:
 			return new Color(1.0f, 1.0f, 1.0f);
@@ -168,7 +168,7 @@ public class SetGameObjects : MonoBehaviour
 		RightQuestion.SetActive(false);
 
 
-		if (activity.activityType == ActivityType.VSBreaking) {
+		if (activity.activityType == ActivityType.AvB) {
 			LeftQuestion.SetActive(true);
 			RightQuestion.SetActive(true);
 			Arrows.SetActive(true);
