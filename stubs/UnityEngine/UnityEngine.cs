@@ -266,7 +266,7 @@ namespace UnityEngine
 			var index = Array.FindIndex(_scenes, s => s.Name == name);
 			Objects.RemoveAll(o => !Persistent.Contains(o));
 			Persistent.IntersectWith(Objects);
-			var kept = Behaviours().ToList();
+			var kept = Behaviours();
 			SceneName = name;
 			_scenes[index].Build();
 			foreach (var behaviour in Behaviours().Except(kept)) {
