@@ -45,10 +45,10 @@ namespace DataImport
         {
             _typedActivities = new Dictionary<ActivityType, List<Activity>>();
             _unselectedActivities = new Dictionary<ActivityType, List<int>>();
-            foreach (var vals in Enum.GetValues(typeof(ActivityType)))
+            foreach (ActivityType type in Enum.GetValues(typeof(ActivityType)))
             {
-                _typedActivities.Add((ActivityType)vals, new List<Activity>());
-                _unselectedActivities.Add((ActivityType)vals, new List<int>());
+                _typedActivities.Add(type, new List<Activity>());
+                _unselectedActivities.Add(type, new List<int>());
             }
 
             foreach (var activity in activities)
@@ -63,17 +63,17 @@ namespace DataImport
         {
             var typeCount = UnselectedActivities.Count;
             ActivityType type;
-            var message = false;
-            var protect = 0;
+            var unusable = false;
+            var tries = 0;
             do
             {
                 type = (ActivityType)_rand.Next(typeCount);
-                protect++;
-                message = (_lastActivityType == ActivityType.Break && type == ActivityType.Break)
-                          || UnselectedActivities[type].Count == 0;
-            } while (message && protect < 100);
+                tries++;
+                unusable = (_lastActivityType == ActivityType.Break && type == ActivityType.Break)
+                           || UnselectedActivities[type].Count == 0;
+            } while (unusable && tries < 100);
 
-            if (protect >= 100)
+            if (tries >= 100)
             {
                 Initialize();
                 return GetNextActivity();
