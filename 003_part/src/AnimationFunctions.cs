@@ -39,7 +39,7 @@ public class AnimationFunctions : MonoBehaviour {
 	public void DeactiveTimerIfNoFollowupText()
 	{
 		if (!_gameData.HasFollowupText()) {
-			_gameObjectsSetter.DeactiveTimer();
+			_gameObjectsSetter.DeactivateTimer();
 		}
 	}
 

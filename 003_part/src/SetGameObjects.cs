@@ -13,7 +13,7 @@ public class SetGameObjects : MonoBehaviour
 
 	private const string BasicMath = "basicMath";
 	private const string Break = "break";
-	private const string FeatsOfStrenth = "featsOfStrength";
+	private const string FeatsOfStrength = "featsOfStrength";
 	private const string Smart = "smart";
 	private const string WhichIsBetter = "whichIsBetter";
 
@@ -69,7 +69,7 @@ public class SetGameObjects : MonoBehaviour
 		
 		_titles[BasicMath] = Resources.Load<Sprite>(titlePath + BasicMath);
 		_titles[Break] = Resources.Load<Sprite>(titlePath + Break);
-		_titles[FeatsOfStrenth] = Resources.Load<Sprite>(titlePath + FeatsOfStrenth);
+		_titles[FeatsOfStrength] = Resources.Load<Sprite>(titlePath + FeatsOfStrength);
 		_titles[Smart] = Resources.Load<Sprite>(titlePath + Smart);
 		_titles[WhichIsBetter] = Resources.Load<Sprite>(titlePath + WhichIsBetter);
 	}
@@ -114,7 +114,7 @@ public class SetGameObjects : MonoBehaviour
 		case ActivityType.Break:
 			return _titles[Break];
 		case ActivityType.FeatsOfStrength:
-			return _titles[FeatsOfStrenth];
+			return _titles[FeatsOfStrength];
 		case ActivityType.Trivia:
 			return _titles[Smart];
 		default:
@@ -136,7 +136,7 @@ public class SetGameObjects : MonoBehaviour
 		case ActivityType.Trivia:
 			return Red;
 		default:
-			return new Color(1.0f, 1.0f, 1.0f);
+			return Color.white;
 		}
 	}
 
@@ -194,7 +194,7 @@ public class SetGameObjects : MonoBehaviour
 		}
 	}
 
-	public void DeactiveTimer()
+	public void DeactivateTimer()
 	{
 		Timer.SetActive(false);
 	}

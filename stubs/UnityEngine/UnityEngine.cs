@@ -122,6 +122,8 @@ namespace UnityEngine
 			a = 1f;
 		}
 
+		public static Color white => new Color(1f, 1f, 1f);
+
 		public override string ToString()
 		{
 			return $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
@@ -298,7 +300,7 @@ namespace UnityEngine.UI
 	public class Image : Component
 	{
 		public Sprite sprite;
-		public Color color = new Color(1f, 1f, 1f);
+		public Color color = Color.white;
 	}
 
 	public class Text : Component
