@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine, which can't be had here; not a rebuild of it. It holds only the members that the
-// game's scripts (003_part/src) and the example host (003_part/Host) call, and keeps Unity's order of calls:
+// game's scripts (Assets/Scripts) and the example host (Host) call, and keeps Unity's order of calls:
 // a scene load builds the scene, calls Awake on all its behaviours, sends OnLevelWasLoaded, then Start;
 // each frame calls Start where it is due, Update, then resumes coroutines. No renderer, physics, animation or
 // editor: the host prints the screen, and AudioSource prints each clip's name in place of the speakers.
